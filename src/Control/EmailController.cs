@@ -61,10 +61,11 @@ namespace AutoFtp.Control
             error.Append("Elderix Auto FTP encountered the following errors:<br/>");
             foreach (var result in handlerResults.FileHandlerResultCollection)
             {
-                // FileExistsInDestination is reported as an error too. Failures are collected
+                // FileExistsInDestination is reported as an error too, and an upload's Exception
+                // and Success entries count as failures and successes. Failures are collected
                 // apart from successes, and the success heading is added once, at the first
                 // success.
-                if (result.FileHandlerResultStatus == FileHandlerResultStatus.OperationFailed || result.FileHandlerResultStatus == FileHandlerResultStatus.FileExistsInDestination)
+                if (result.FileHandlerResultStatus == FileHandlerResultStatus.OperationFailed || result.FileHandlerResultStatus == FileHandlerResultStatus.FileExistsInDestination || result.FileHandlerResultStatus == FileHandlerResultStatus.Exception)
                 {
                     error.AppendLine(result.Message + ":");
                     error.AppendLine(result.SourceFile + " ");
@@ -74,7 +75,7 @@ namespace AutoFtp.Control
                         error.AppendLine(result.Exception.Message + "<br/>");
                     }
                 }
-                else if (result.FileHandlerResultStatus == FileHandlerResultStatus.OperationSucceeded)
+                else if (result.FileHandlerResultStatus == FileHandlerResultStatus.OperationSucceeded || result.FileHandlerResultStatus == FileHandlerResultStatus.Success)
                 {
                     if (!appendedStatus)
                     {

@@ -6,7 +6,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
-using AutoFtp.Control.General;
 
 namespace AutoFtp.Control.Logging
 {
