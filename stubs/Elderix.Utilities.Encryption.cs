@@ -1,7 +1,6 @@
 // Stand-in for the maker's Elderix.Utilities encryption, which is not available: AES with a key
 // derived from the given one, and an HMAC so that a value made with another key is refused.
 using System;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
@@ -17,12 +16,13 @@ namespace Elderix.Utilities
         /// </summary>
         public static string Encrypt(string text, string key)
         {
+            var keys = DeriveKeys(key);
             using (var aes = Aes.Create())
             {
-                aes.Key = DeriveKey(key, 0);
+                aes.Key = keys.Take(32).ToArray();
                 var plain = Encoding.UTF8.GetBytes(text);
                 var data = aes.IV.Concat(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length)).ToArray();
-                return Convert.ToBase64String(data.Concat(Mac(data, key)).ToArray());
+                return Convert.ToBase64String(data.Concat(Mac(data, keys)).ToArray());
             }
         }
 
@@ -37,24 +37,25 @@ namespace Elderix.Utilities
                 throw new CryptographicException("The value is too short to be encrypted text");
             }
 
+            var keys = DeriveKeys(key);
             var data = all.Take(all.Length - 32).ToArray();
-            if (!Mac(data, key).SequenceEqual(all.Skip(data.Length)))
+            if (!Mac(data, keys).SequenceEqual(all.Skip(data.Length)))
             {
                 throw new CryptographicException("The value was not encrypted with this key");
             }
 
             using (var aes = Aes.Create())
             {
-                aes.Key = DeriveKey(key, 0);
+                aes.Key = keys.Take(32).ToArray();
                 aes.IV = data.Take(16).ToArray();
                 var plain = aes.CreateDecryptor().TransformFinalBlock(data, 16, data.Length - 16);
                 return Encoding.UTF8.GetString(plain);
             }
         }
 
-        private static byte[] Mac(byte[] data, string key)
+        private static byte[] Mac(byte[] data, byte[] keys)
         {
-            using (var hmac = new HMACSHA256(DeriveKey(key, 32)))
+            using (var hmac = new HMACSHA256(keys.Skip(32).ToArray()))
             {
                 return hmac.ComputeHash(data);
             }
@@ -63,11 +64,11 @@ namespace Elderix.Utilities
         /// <summary>
         /// The first 32 derived bytes are the AES key, the next 32 the MAC key.
         /// </summary>
-        private static byte[] DeriveKey(string key, int offset)
+        private static byte[] DeriveKeys(string key)
         {
             using (var derive = new Rfc2898DeriveBytes(key, Salt, 10000))
             {
-                return derive.GetBytes(64).Skip(offset).Take(32).ToArray();
+                return derive.GetBytes(64);
             }
         }
     }
