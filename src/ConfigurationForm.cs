@@ -261,6 +261,9 @@ namespace AutoFtp
 
         private void ConfigurationForm_Load(object sender, EventArgs e)
         {
+            // Set before the configurations load, so a failure there does not leave the box at
+            // its unchecked default for OK to save. GetConfig does not throw.
+            checkBoxOnlyLogErrors.Checked = GeneralConfigController.GetConfig().OnlyLogErrors;
             try
             {
                 IEnumerable<IConfiguration> configurations = ConfigurationController.GetConfigurations();
@@ -268,11 +271,6 @@ namespace AutoFtp
                 {
                     listBoxSelectConfiguration.Items.Add(configuration);
                 }
-
-                // This sits inside the same try, after the list is filled. If loading
-                // configurations throws, this is skipped and the box keeps its unchecked default,
-                // which OK then saves.
-                checkBoxOnlyLogErrors.Checked = GeneralConfigController.GetConfig().OnlyLogErrors;
             }
             catch (Exception ex)
             {

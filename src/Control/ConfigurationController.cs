@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -17,10 +18,10 @@ namespace AutoFtp.Control
     {
         private const string ConfigXmlFile = "Config.xml";
         /// <summary>
-        /// Key for the FTP password only. Changing it makes stored passwords fail to decrypt, and
-        /// that fails every load.
+        /// Key for the FTP and mail passwords, from the PasswordKey setting in AutoFtp.exe.config.
+        /// Changing it makes stored FTP passwords fail to decrypt, and that fails every load.
         /// </summary>
-        private const string PasswordForYourViewingAndNoItsNotObfuscated = "ENCRYPTION_KEY_PLACEHOLDER";
+        private static readonly string PasswordForYourViewingAndNoItsNotObfuscated = ConfigurationManager.AppSettings["PasswordKey"];
 
         /// <summary>
         /// Names used in Config.xml. Renaming one orphans that value in existing files, because
@@ -225,8 +226,16 @@ namespace AutoFtp.Control
                         emailUserName = singleValue.InnerText;
                         break;
                     case XmlStructure.EmailPassword:
-                        // Read as written. Only the FTP password goes through Encryption.
-                        emailPass = singleValue.InnerText;
+                        // A value that does not decrypt was saved in plain text by an earlier
+                        // version, and is read as written.
+                        try
+                        {
+                            emailPass = Encryption.Decrypt(singleValue.InnerText, PasswordForYourViewingAndNoItsNotObfuscated);
+                        }
+                        catch
+                        {
+                            emailPass = singleValue.InnerText;
+                        }
                         break;
                     case XmlStructure.EmailPort:
                         emailPort = Convert.ToInt32(singleValue.InnerText);
@@ -284,7 +293,7 @@ namespace AutoFtp.Control
                 doc.WriteElementString(XmlStructure.EmailServer, configuration.EmailServer);
                 doc.WriteElementString(XmlStructure.EmailDomain, configuration.EmailDomain);
                 doc.WriteElementString(XmlStructure.EmailUserName, configuration.EmailUsername);
-                doc.WriteElementString(XmlStructure.EmailPassword, configuration.EmailPassword);
+                doc.WriteElementString(XmlStructure.EmailPassword, string.IsNullOrEmpty(configuration.EmailPassword) ? string.Empty : Encryption.Encrypt(configuration.EmailPassword, PasswordForYourViewingAndNoItsNotObfuscated));
                 doc.WriteElementString(XmlStructure.EmailPort, configuration.EmailPort.ToString(CultureInfo.InvariantCulture));
 
                 doc.WriteEndElement();

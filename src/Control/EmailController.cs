@@ -12,7 +12,7 @@ namespace AutoFtp.Control
 {
     /// <summary>
     /// Builds report mails from a job's results and sends them with that job's SMTP settings. Send
-    /// failures are logged and shown, never thrown.
+    /// failures are logged, shown in the settings window, and never thrown.
     /// </summary>
     public class EmailController
     {
@@ -131,9 +131,10 @@ namespace AutoFtp.Control
             catch (Exception e)
             {
                 Log.WriteDefaultLogEntry("Could not send email from Elderix auto FTP: Subject: " + subject + " | Body: " + body + " | Exception: " + e);
-                // The message box waits for a click, also when the job was started from the
-                // command line.
-                MessageBox.Show("Could not send email from Elderix auto FTP: Subject: " + subject + " | Body: " + body + " | Exception: " + e);
+                // Shown only in the settings window. A job started from the command line has no
+                // message loop and nobody to click the box, so it goes on.
+                if (Application.MessageLoop)
+                    MessageBox.Show("Could not send email from Elderix auto FTP: Subject: " + subject + " | Body: " + body + " | Exception: " + e);
             }
         }
 

@@ -73,11 +73,11 @@ namespace AutoFtp.Control
 
         private static GeneralConfig GetDataFromFile(string fileName)
         {
-            var reader = new XmlTextReader(fileName) { XmlResolver = null };
-            var serializer = new XmlSerializer(typeof(GeneralConfig));
-            var config = (GeneralConfig)serializer.Deserialize(reader);
-            reader.Close();
-            return config;
+            using (var reader = new XmlTextReader(fileName) { XmlResolver = null })
+            {
+                var serializer = new XmlSerializer(typeof(GeneralConfig));
+                return (GeneralConfig)serializer.Deserialize(reader);
+            }
         }
     }
 }

@@ -50,6 +50,18 @@ namespace AutoFtp.Tests
         }
 
         [Fact]
+        public void A_failed_mail_is_logged_and_the_run_goes_on_without_a_message_box()
+        {
+            var job = _servers.Job(1, OperationType.Download, Servers.NewFolder(), _servers.RemoteFolder("a.txt"));
+            job.EmailPort = 1;
+            ConfigurationController.SaveConfigurations(new List<FtpConfiguration> { job });
+
+            Assert.Empty(Servers.Answer("OK", () => Servers.RunProgram("1")));
+
+            Assert.Contains("Could not send email from Elderix auto FTP", Servers.LogText());
+        }
+
+        [Fact]
         public void A_jobs_Logging_switch_and_Only_log_errors_silence_its_information_entries()
         {
             var job = _servers.Job(1, OperationType.Download, Servers.NewFolder(), _servers.RemoteFolder());

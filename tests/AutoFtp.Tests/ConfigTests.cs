@@ -21,7 +21,7 @@ namespace AutoFtp.Tests
         }
 
         [Fact]
-        public void A_saved_job_loads_back_whole_with_its_FTP_password_encrypted()
+        public void A_saved_job_loads_back_whole_with_its_passwords_encrypted()
         {
             var saved = _servers.Job(3, OperationType.UploadAndArchive, "/tmp/local", "/remote");
             saved.Port = 2100;
@@ -33,6 +33,7 @@ namespace AutoFtp.Tests
             var loaded = (FtpConfiguration)ConfigurationController.GetConfigurations().Single();
 
             Assert.DoesNotContain("secret", File.ReadAllText(_configFile));
+            Assert.DoesNotContain("mailpass", File.ReadAllText(_configFile));
             foreach (var property in typeof(FtpConfiguration).GetProperties())
             {
                 Assert.Equal(property.GetValue(saved), property.GetValue(loaded));
@@ -43,7 +44,8 @@ namespace AutoFtp.Tests
         public void Missing_elements_take_their_defaults_and_only_an_exact_Y_turns_passive_on()
         {
             File.WriteAllText(_configFile, "<Configurations><Configuration Id=\"4\" Type=\"1\"><UserPassive>y</UserPassive></Configuration>" +
-                                           "<Configuration Id=\"5\" Type=\"1\" Logging=\"false\"><UserPassive>Y</UserPassive><Password></Password></Configuration></Configurations>");
+                                           "<Configuration Id=\"5\" Type=\"1\" Logging=\"false\"><UserPassive>Y</UserPassive><Password></Password>" +
+                                           "<EmailPassword>plain</EmailPassword></Configuration></Configurations>");
 
             var loaded = ConfigurationController.GetConfigurations().Cast<FtpConfiguration>().ToList();
 
@@ -55,6 +57,7 @@ namespace AutoFtp.Tests
             Assert.Equal(0, loaded[0].EmailPort);
             Assert.Equal(OperationType.Download, loaded[0].Operation);
             Assert.Equal(string.Empty, loaded[1].Password);
+            Assert.Equal("plain", loaded[1].EmailPassword);
         }
 
         [Theory]

@@ -63,6 +63,22 @@ namespace AutoFtp.Tests
         }
 
         [Fact]
+        public void A_full_file_that_cannot_be_renamed_keeps_taking_entries()
+        {
+            // The timestamp makes the archive's name too long to rename to.
+            var log = new Log("Test log", Path.Combine(Servers.NewFolder(), new string('n', 240) + ".xml"), "Tests") { AutoArchiveMaxLimit = 4 };
+            log.WriteEntry("one");
+            log.WriteEntry("two");
+            log.WriteEntry("three");
+
+            log.WriteEntry("four");
+
+            var entries = log.GetEntries();
+            Assert.Equal("four", entries[0].Message);
+            Assert.StartsWith("Previous log file is now archived to Error during archive", entries[2].Message);
+        }
+
+        [Fact]
         public void A_damaged_file_is_archived_and_a_new_one_started()
         {
             File.WriteAllText(_log.Path, "not xml");

@@ -36,6 +36,12 @@ namespace AutoFtp.Control.Logging
         /// </summary>
         private bool _errorFailSafe;
 
+        /// <summary>
+        /// Set while auto-archiving, so the writes that it makes do not archive again when the
+        /// file could not be renamed and is still full.
+        /// </summary>
+        private bool _autoArchiving;
+
         private readonly string _path;
         private string _source;
         private string _user;
@@ -207,13 +213,22 @@ namespace AutoFtp.Control.Logging
                     // write comes in. The guard on > 0 never applies through the setter, which
                     // rejects values below 4.
                     if (xmlDataDoc.GetElementsByTagName(LogXmlStructure.Events.Event.Uid).Count >= _autoArchiveMaxLimit &&
-                        _autoArchiveMaxLimit > 0)
+                        _autoArchiveMaxLimit > 0 && !_autoArchiving)
                     {
-                        // The recursive calls run in a new file that holds only a few events, so
-                        // they do not archive again. The lock is re-entrant on the same thread.
-                        this.Archive();
-                        this.WriteEntry("Auto-Archive due to over " + _autoArchiveMaxLimit + " entries. Please see previous log");
-                        this.WriteEntry(message, type, eventId, category);
+                        // The recursive calls run in a new file that holds only a few events, or,
+                        // when the rename failed, are added to the full file without archiving
+                        // again. The lock is re-entrant on the same thread.
+                        _autoArchiving = true;
+                        try
+                        {
+                            this.Archive();
+                            this.WriteEntry("Auto-Archive due to over " + _autoArchiveMaxLimit + " entries. Please see previous log");
+                            this.WriteEntry(message, type, eventId, category);
+                        }
+                        finally
+                        {
+                            _autoArchiving = false;
+                        }
                         return;
                     }
 
@@ -301,15 +316,20 @@ namespace AutoFtp.Control.Logging
                     {
                         _errorFailSafe = true;
 
-                        string archiveFile = ArchiveFile();
+                        try
+                        {
+                            string archiveFile = ArchiveFile();
 
-                        InitializeLog();
-                        WriteEntry(
-                            "Previous log file was damaged (" + ex + ")." + Environment.NewLine +
-                            "A copy of the file was taken (" + archiveFile + "), " +
-                            "and this new log-file was created. Please note that the event that caused the error was not written to the eventlog.");
-
-                        _errorFailSafe = false;
+                            InitializeLog();
+                            WriteEntry(
+                                "Previous log file was damaged (" + ex + ")." + Environment.NewLine +
+                                "A copy of the file was taken (" + archiveFile + "), " +
+                                "and this new log-file was created. Please note that the event that caused the error was not written to the eventlog.");
+                        }
+                        finally
+                        {
+                            _errorFailSafe = false;
+                        }
                     }
                 }
             }
@@ -387,12 +407,15 @@ namespace AutoFtp.Control.Logging
         /// </summary>
         public LogEntryCollection GetEntries()
         {
-            InitializeLog();
-
             var entries = new LogEntryCollection();
             var xmlDataDoc = new XmlDataDocument();
             xmlDataDoc.XmlResolver = null;
-            xmlDataDoc.Load(Path);
+            // The same lock as WriteEntry, so a write on another thread is never read half saved.
+            lock (this)
+            {
+                InitializeLog();
+                xmlDataDoc.Load(Path);
+            }
 
             XmlNodeList list = xmlDataDoc.GetElementsByTagName(LogXmlStructure.Events.Event.Uid);
 
