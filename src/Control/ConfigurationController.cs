@@ -21,7 +21,7 @@ namespace AutoFtp.Control
         /// Key for the FTP and mail passwords, from the PasswordKey setting in AutoFtp.exe.config.
         /// Changing it makes stored FTP passwords fail to decrypt, and that fails every load.
         /// </summary>
-        private static readonly string PasswordForYourViewingAndNoItsNotObfuscated = ConfigurationManager.AppSettings["PasswordKey"];
+        private static readonly string PasswordKey = ConfigurationManager.AppSettings["PasswordKey"];
 
         /// <summary>
         /// Names used in Config.xml. Renaming one orphans that value in existing files, because
@@ -173,7 +173,7 @@ namespace AutoFtp.Control
                             // which writes an empty element instead of encrypting.
                             if (!string.IsNullOrEmpty(singleValue.InnerText))
                             {
-                                pass = Encryption.Decrypt(singleValue.InnerText, PasswordForYourViewingAndNoItsNotObfuscated);
+                                pass = Encryption.Decrypt(singleValue.InnerText, PasswordKey);
                             }
                         }
                         catch (Exception e)
@@ -230,7 +230,7 @@ namespace AutoFtp.Control
                         // version, and is read as written.
                         try
                         {
-                            emailPass = Encryption.Decrypt(singleValue.InnerText, PasswordForYourViewingAndNoItsNotObfuscated);
+                            emailPass = Encryption.Decrypt(singleValue.InnerText, PasswordKey);
                         }
                         catch
                         {
@@ -276,7 +276,7 @@ namespace AutoFtp.Control
                 var pass = string.Empty;
                 if (!string.IsNullOrEmpty(configuration.Password))
                 {
-                    pass = Encryption.Encrypt(configuration.Password, PasswordForYourViewingAndNoItsNotObfuscated);
+                    pass = Encryption.Encrypt(configuration.Password, PasswordKey);
                 }
                 doc.WriteElementString(XmlStructure.Password, pass);
                 doc.WriteElementString(XmlStructure.RemoteFolder, configuration.RemoteFolder);
@@ -293,7 +293,7 @@ namespace AutoFtp.Control
                 doc.WriteElementString(XmlStructure.EmailServer, configuration.EmailServer);
                 doc.WriteElementString(XmlStructure.EmailDomain, configuration.EmailDomain);
                 doc.WriteElementString(XmlStructure.EmailUserName, configuration.EmailUsername);
-                doc.WriteElementString(XmlStructure.EmailPassword, string.IsNullOrEmpty(configuration.EmailPassword) ? string.Empty : Encryption.Encrypt(configuration.EmailPassword, PasswordForYourViewingAndNoItsNotObfuscated));
+                doc.WriteElementString(XmlStructure.EmailPassword, string.IsNullOrEmpty(configuration.EmailPassword) ? string.Empty : Encryption.Encrypt(configuration.EmailPassword, PasswordKey));
                 doc.WriteElementString(XmlStructure.EmailPort, configuration.EmailPort.ToString(CultureInfo.InvariantCulture));
 
                 doc.WriteEndElement();
