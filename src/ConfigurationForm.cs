@@ -36,7 +36,7 @@ namespace AutoFtp
             toolTipHelp.Show(text, this, point, 5000);
         }
 
-        private void enableAllControls()
+        private void EnableAllControls()
         {
             SetControlsEnabledStatus(enabled: true);
         }
@@ -208,7 +208,7 @@ namespace AutoFtp
                         // assignment fires that handler, so the visible folder rows follow the
                         // loaded operation.
                         comboBoxOperation.SelectedIndex = Convert.ToInt32(ftpConfiguration.Operation) - 1;
-                        enableAllControls();
+                        EnableAllControls();
                     }
                 }
             }

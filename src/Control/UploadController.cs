@@ -24,7 +24,7 @@ namespace AutoFtp.Control
             {
                 // Built before the folder checks below, so the "Starting FTP operation" entry is
                 // written even when a check then throws.
-                var fileHandlerConfiguration = GetConfigrationForFileHandler(configuration);
+                var fileHandlerConfiguration = GetConfigurationForFileHandler(configuration);
 
                 switch (configuration.Operation)
                 {
@@ -92,7 +92,7 @@ namespace AutoFtp.Control
         /// Maps the operation to what the file handler does with each source file. Failed files are
         /// always left as they are (Ignore). Download types reach the default branch and throw.
         /// </summary>
-        private static FileHandlerConfiguration GetConfigrationForFileHandler(FtpConfiguration configuration)
+        private static FileHandlerConfiguration GetConfigurationForFileHandler(FtpConfiguration configuration)
         {
             ActionOnSuccess actionOnSuccess;
             ActionOnError actionOnError;

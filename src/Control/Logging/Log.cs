@@ -22,7 +22,7 @@ namespace AutoFtp.Control.Logging
         /// <summary>
         /// Event count at which WriteEntry archives the file and starts a new one.
         /// </summary>
-        private const int DefaultAutoarchivemaxlimit = 1000;
+        private const int DefaultAutoArchiveMaxLimit = 1000;
         
         /// <summary>
         /// The default log sits next to the executable as EventLog.xml.
@@ -58,7 +58,7 @@ namespace AutoFtp.Control.Logging
             _source = source;
             _user = string.Empty;
             _database = string.Empty;
-            _autoArchiveMaxLimit = DefaultAutoarchivemaxlimit;
+            _autoArchiveMaxLimit = DefaultAutoArchiveMaxLimit;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace AutoFtp.Control.Logging
             _source = source;
             _user = user;
             _database = database;
-            _autoArchiveMaxLimit = DefaultAutoarchivemaxlimit;
+            _autoArchiveMaxLimit = DefaultAutoArchiveMaxLimit;
         }
 
         public int AutoArchiveMaxLimit
