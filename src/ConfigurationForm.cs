@@ -21,8 +21,7 @@ namespace AutoFtp
 
         private void buttonConfigurationIdHelp_Click(object sender, EventArgs e)
         {
-            TextBox control = textBoxConfigurationId;
-            ShowToolTip(control, "The configuration id needs to be send as a commandline argument. This will make Auto FTP run the configuration.");
+            ShowToolTip(textBoxConfigurationId, "The configuration id needs to be send as a commandline argument. This will make Auto FTP run the configuration.");
         }
 
         private void ShowToolTip(TextBox control, string text)
@@ -31,7 +30,7 @@ namespace AutoFtp
             // Control locations are relative to groupBox1, so its offset is added to get form
             // coordinates. For textBoxRemoteFolder, (88,166) plus (203,25) gives (291,191). This
             // holds only for controls placed directly in groupBox1.
-            Point point = new System.Drawing.Point(control.Location.X + groupBox1.Location.X, control.Location.Y + groupBox1.Location.Y);
+            Point point = new Point(control.Location.X + groupBox1.Location.X, control.Location.Y + groupBox1.Location.Y);
 
             toolTipHelp.Show(text, this, point, 5000);
         }
@@ -149,15 +148,14 @@ namespace AutoFtp
 
         private void buttonRemoveConfiguration_Click(object sender, EventArgs e)
         {
-            ListBox listBox = listBoxSelectConfiguration;
-            object selectedItem = listBox.SelectedItem;
+            object selectedItem = listBoxSelectConfiguration.SelectedItem;
             if (selectedItem != null && selectedItem is FtpConfiguration)
             {
                 DialogResult dialogResult = MessageBox.Show(String.Format("Are you sure you want to remove configuration: {0}?",
                     GetSelectedFtpConfiguration.Name), "Confirm", MessageBoxButtons.OKCancel);
                 if (dialogResult == DialogResult.OK)
                 {
-                    listBox.Items.Remove(selectedItem);
+                    listBoxSelectConfiguration.Items.Remove(selectedItem);
                     // ClearAllValues fires every change handler. With no item selected, those
                     // writes go to a throwaway configuration.
                     SetControlsEnabledStatus(enabled: false);
@@ -306,7 +304,7 @@ namespace AutoFtp
         {
             // OfType drops any loaded IConfiguration that is not an FtpConfiguration, both from
             // saving and from id numbering.
-            return listBoxSelectConfiguration.Items.OfType<FtpConfiguration>().Select(item => item).ToList();
+            return listBoxSelectConfiguration.Items.OfType<FtpConfiguration>().ToList();
         }
 
         private FtpConfiguration GetSelectedFtpConfiguration
@@ -327,11 +325,10 @@ namespace AutoFtp
 
         private void comboBoxOperation_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int selectedIndex = comboBoxOperation.SelectedIndex;
             // Combo indexes are zero-based and OperationType values start at one, in the same
             // order as the combo items. For example, index 2 ("Upload") becomes value 3.
             // Reordering either side breaks the mapping here and in the selection handler.
-            OperationType operationType = (OperationType)(selectedIndex + 1);
+            OperationType operationType = (OperationType)(comboBoxOperation.SelectedIndex + 1);
             GetSelectedFtpConfiguration.Operation = operationType;
             switch (operationType)
             {

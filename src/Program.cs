@@ -44,8 +44,7 @@ namespace AutoFtp
                             // Set before the job runs so the job's own entries follow its logging
                             // switch; direct Log calls in this method always write.
                             LogController.Initialize(configuration.LogEnabled);
-                            var configType = configuration.Type;
-                            switch (configType)
+                            switch (configuration.Type)
                             {
                                 case ConfigurationType.Ftp:
                                     LogController.WriteDefaultLogEntry(string.Format("Found an FTP configuration to run: {0}", configuration.Name));

@@ -118,7 +118,7 @@ namespace AutoFtp.Control
             var smtpUsername = configuration.EmailUsername;
             var smtpPassword = configuration.EmailPassword;
             var from = configuration.EmailFrom;
-            var port = Convert.ToInt32(configuration.EmailPort);
+            var port = configuration.EmailPort;
 
             var emailAddress = new List<EmailElement> { new EmailElement(EmailType.ToUser, email) };
             // SMTP credentials are passed only when a username is set.

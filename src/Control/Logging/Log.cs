@@ -667,12 +667,11 @@ namespace AutoFtp.Control.Logging
         {
             try
             {
-                string name;
                 var xmlDataDoc = new XmlDataDocument();
                 xmlDataDoc.XmlResolver = null;
                 xmlDataDoc.Load(path);
 
-                name = xmlDataDoc.DocumentElement.Attributes[LogXmlStructure.Events.AttLogName].Value;
+                var name = xmlDataDoc.DocumentElement.Attributes[LogXmlStructure.Events.AttLogName].Value;
 
                 return new Log(name, path, string.Empty);
             }
