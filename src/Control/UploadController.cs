@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using AutoFtp.Control.Logging;
 using AutoFtp.Model;
 using Elderix.Ftp;
 using Elderix.Utilities.FileHandler;

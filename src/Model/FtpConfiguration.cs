@@ -1,5 +1,3 @@
-using Elderix.Ftp;
-
 namespace AutoFtp.Model
 {
     /// <summary>

@@ -1,5 +1,3 @@
-using Elderix.Utilities.FileHandler.Model;
-
 namespace AutoFtp.Model
 {
     /// <summary>
